@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets;
 
 /// <summary>
 /// Drives the match flow as a chain of banner animations: each banner's end event starts the next

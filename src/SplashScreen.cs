@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Kayac.Lobi.SDK;
 
 using UnityEngine;
+using Assets;
 
 public class SplashScreen : MonoBehaviour {
 

@@ -1,0 +1,5 @@
+public enum BGM
+{
+	BGM_MENU,
+	BGM_GAMEPLAY
+}

@@ -1,0 +1,6 @@
+public enum FXType
+{
+	COLLISION,
+	PLAYER_DEATH,
+	ENEMY_DEATH
+}
