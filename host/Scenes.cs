@@ -16,6 +16,7 @@ public static partial class Scenes
 		Runtime.AddScene("Splash", Splash);
 		Runtime.AddScene("Login", Login);
 		Runtime.AddScene("Menu", Menu);
+		Runtime.AddScene("GamePlay", GamePlay);
 	}
 
 	static GameObject Make(string name, GameObject parent = null, bool active = true)

@@ -65,6 +65,9 @@ sealed class Game
 		return target.GetType().GetField(name).GetValue(target);
 	}
 
+	/// <summary>All that the game printed.</summary>
+	public string Output { get { return log.ToString(); } }
+
 	/// <summary>What the game printed since the last call.</summary>
 	public string Log()
 	{

@@ -26,7 +26,8 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		internal Vector2 center { get { return transform.position; } }
+		public Vector2 offset;
+		internal Vector2 center { get { return (Vector2)transform.position + offset; } }
 		internal Rigidbody2D body { get { return GetComponentInParent<Rigidbody2D>(); } }
 	}
 
