@@ -14,9 +14,8 @@ public class MatchTests
 	public void AMatchCountsKnockOutsEndsInTheResultAndKeepsTheBestScore()
 	{
 		Game game = SignedIn();
-		string first = game.Run("tap Game", "wait 0.5", "show");
-		Assert.Contains("text Tutorial: TUTORIAL", first);
 		string result = Play.Match(game, kill: true);
+		Assert.Contains("Show Tutorial", game.Output);
 		Assert.Contains("scene: GamePlay", result);
 		int kills = Play.Amount(result, "ResultKill"), money = Play.Amount(result, "ResultMoney"), score = Play.Amount(result, "ResultScore");
 		Assert.True(kills >= 1 && money > 0 && score > 0, result);
@@ -26,12 +25,70 @@ public class MatchTests
 		Assert.Equal(money, game.Call("Attributes", "GetMoney"));
 		Assert.Contains("Lobi: ranking top_score got " + score, game.Output);
 
-		string second = game.Run("tap Back", "wait 1", "tap Game", "wait 0.5", "show");
-		Assert.DoesNotContain("Tutorial", second);
+		game.Run("tap Back", "wait 1");
 		string lower = Play.Match(game, kill: false);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Output, "Show Tutorial"));
 		Assert.Equal("0", Play.Text(lower, "ResultScore"));
 		Assert.Equal(score, Play.Amount(lower, "ResultHighScore"));
 		Assert.Contains("text Money: " + money.ToString("n0"), new Game(game.Data).Launch("wait 3", "show"));
 		Assert.DoesNotContain("Exception", game.Output);
+	}
+}
+
+public class RewardTests
+{
+	/// <summary>A launch's first result offers nothing; its second, with money earned, offers the video.</summary>
+	static (Game game, int before, int money, string offer) SecondResult()
+	{
+		var game = new Game();
+		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
+		game.Call("UnityEngine.Random", "InitState", 3);
+		Play.Match(game, kill: false);
+		Assert.Contains("scene: Menu", game.Run("tap Back", "wait 1", "show"));
+		int before = (int)game.Call("Attributes", "GetMoney");
+		string result = Play.Match(game, kill: true);
+		return (game, before, Play.Amount(result, "ResultMoney"), game.Run("tap Back", "wait 0.1", "show"));
+	}
+
+	[Fact]
+	public void YesToTheVideoOnTheSecondResultPaysThreeTimesTheMatchMoney()
+	{
+		var (game, before, money, offer) = SecondResult();
+		Assert.True(money > 0);
+		Assert.Equal(money.ToString("n0"), Play.Text(offer, "TapjoyPopupTitle"));
+		Assert.Equal((money * 3).ToString("n0"), Play.Text(offer, "TapjoyPopupText"));
+		string menu = game.Run("tap TapjoyPopupYes", "wait 1", "show");
+		Assert.Contains("scene: Menu", menu);
+		Assert.Equal((money * 3).ToString("n0"), Play.Text(menu, "PurplePopupText"));
+		Assert.Equal(before + money * 3, Play.Amount(game.Run("tap PurplePopupOK", "show"), "Money"));
+	}
+
+	[Fact]
+	public void NoToTheVideoKeepsTheMatchMoney()
+	{
+		var (game, before, money, offer) = SecondResult();
+		string menu = game.Run("tap TapjoyPopupNo", "wait 1", "show");
+		Assert.Contains("scene: Menu", menu);
+		Assert.DoesNotContain("PurplePopup", menu);
+		Assert.Equal(before + money, Play.Amount(menu, "Money"));
+	}
+
+	[Fact]
+	public void SharingThePlayVideoPaysTenThousandOnceADayAndNeedsRecording()
+	{
+		var game = new Game();
+		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
+		Play.Match(game, kill: false);
+		string first = game.Run("tap Share", "wait 0.1", "show");
+		Assert.Contains("10,000", Play.Text(first, "PinkPopupText"));
+		Assert.Contains("text Money: 10,000", game.Run("tap PinkPopupOK", "tap Back", "wait 1", "show"));
+		Play.Match(game, kill: false);
+		Assert.Equal("シェアに成功しました", Play.Text(game.Run("tap Share", "wait 0.1", "show"), "PinkPopupText"));
+		Assert.Equal(10000, game.Call("Attributes", "GetMoney"));
+		game.Run("tap PinkPopupOK", "tap Back", "wait 1");
+
+		game.Call("Attributes", "SetVideoRecorder", 0);
+		Play.Match(game, kill: false);
+		Assert.Equal("動画をシェアするには設定画面から録画設定をオンにしてください", Play.Text(game.Run("tap Share", "wait 0.1", "show"), "BluePopupText"));
 	}
 }

@@ -53,7 +53,7 @@ static class Play
 	/// </summary>
 	public static string Match(Game game, bool kill)
 	{
-		game.Run("tap Game", "wait 0.1");
+		if (game.Run("tap Game", "wait 0.1").Contains("no button")) throw new InvalidOperationException("not on the menu");
 		while (Turn(game))
 		{
 			string screen = game.Run("show");
