@@ -77,9 +77,12 @@ public static partial class Host
 		Runtime.Frame();
 	}
 
+	/// <summary>The widget on the active object of that name; NAME#k is the k-th of that name.</summary>
 	static T Find<T>(string name) where T : Behaviour
 	{
-		return Runtime.Objects.Where(o => o.name == name).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null && c.enabled);
+		string[] parts = name.Split('#');
+		int k = parts.Length > 1 ? int.Parse(parts[1]) : 1;
+		return Runtime.Objects.Where(o => o.name == parts[0]).Select(o => o.GetComponent<T>()).Where(c => c != null && c.enabled).Skip(k - 1).FirstOrDefault();
 	}
 
 	/// <summary>A swipe in world units: Began at the first point, Moved over five frames, then Ended.</summary>
@@ -97,21 +100,34 @@ public static partial class Host
 		Input.ClearTouch();
 	}
 
-	/// <summary>The screen as text: texts, buttons, toggles, moving pieces and the audio.</summary>
+	/// <summary>
+	/// The screen as text: texts, buttons (a repeated name gets #2, #3...), toggles, pictures, stars,
+	/// scrolled lists, moving pieces and the audio.
+	/// </summary>
 	static void Show()
 	{
 		Console.WriteLine("scene: " + Runtime.scene);
+		var seen = new System.Collections.Generic.Dictionary<string, int>();
 		foreach (GameObject o in Runtime.Objects.ToList())
 		{
 			foreach (Component c in o.GetComponents<Component>())
 			{
 				if (c is Text t && t.enabled) Console.WriteLine("text " + o.name + ": " + t.text.Replace("\n", "\\n"));
 				else if (c is Toggle g) Console.WriteLine("toggle " + o.name + ": " + (g.isOn ? "on" : "off"));
-				else if (c is Button b && b.enabled && b.interactable) Console.WriteLine("button " + o.name);
-				else if (c is Rigidbody2D) Console.WriteLine("piece " + o.name + " " + (Vector2)o.transform.position);
+				else if (c is Button b && b.enabled && b.interactable) Console.WriteLine("button " + Numbered(seen, o.name));
+				else if (c is Image i && i.sprite != null && o.name != "Star" && o.GetComponent<Button>() == null) Console.WriteLine("image " + o.name + ": " + i.sprite.name);
+				else if (c is StarsController s) Console.WriteLine("stars " + o.name + ": " + s.stars.Count(star => star.sprite == s.spriteOn));
+				else if (c is RectTransform r && r.anchoredPosition.x != 0) Console.WriteLine("scroll " + o.name + ": " + r.anchoredPosition.x);
+				else if (c is Rigidbody2D) Console.WriteLine("piece " + o.name + " " + (Vector2)o.transform.position + " " + o.GetComponent<SpriteRenderer>().sprite?.name);
 				else if (c is AudioSource a && a.clip != null)
 					Console.WriteLine("audio " + o.name + ": " + a.clip.name + (a.isPlaying ? " playing" : " stopped") + (a.mute ? " muted" : ""));
 			}
 		}
+	}
+
+	static string Numbered(System.Collections.Generic.Dictionary<string, int> seen, string name)
+	{
+		seen[name] = seen.TryGetValue(name, out int n) ? n + 1 : 1;
+		return seen[name] == 1 ? name : name + "#" + seen[name];
 	}
 }

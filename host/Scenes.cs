@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Assets;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -17,6 +18,9 @@ public static partial class Scenes
 		Runtime.AddScene("Login", Login);
 		Runtime.AddScene("Menu", Menu);
 		Runtime.AddScene("GamePlay", GamePlay);
+		Runtime.AddScene("Gacha", Gacha);
+		Runtime.AddScene("Medaroid", Medaroid);
+		Runtime.AddScene("Setting", Setting);
 	}
 
 	static GameObject Make(string name, GameObject parent = null, bool active = true)
@@ -34,10 +38,10 @@ public static partial class Scenes
 		return label;
 	}
 
-	static Button Press(string name, GameObject parent, Action click)
+	static Button Press(string name, GameObject parent, UnityAction click)
 	{
 		Button button = Make(name, parent).AddComponent<Button>();
-		button.onClick.AddListener(() => click());
+		button.onClick.AddListener(click);
 		return button;
 	}
 

@@ -253,12 +253,12 @@ public class Attributes
 		Notification = isOn;
 		PlayerPrefs.SetInt("notification", Notification);
 		if(isOn == ON){
-			// Seconds since app start, not wall-clock time. With currentTime 100, the six-minute
-			// span below gives a delay of 360 − 100 = 260 seconds.
+			// Seconds since app start, not wall-clock time. With currentTime 100, the six-hour
+			// span below gives a delay of 21600 − 100 = 21500 seconds.
 			int currentTime = (int)Time.realtimeSinceStartup;
 			int time61 = Utils.GetNextHours(6, currentTime);
 			if(time61 >= 8) {
-				TimeSpan ts = new TimeSpan(0, 6, 0);
+				TimeSpan ts = new TimeSpan(6, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 
 				// Each reminder has its own id, 1, 2 or 3, and all three are removed together by
@@ -268,14 +268,14 @@ public class Attributes
 			}
 			int time73 = Utils.GetNextHours(12, currentTime);
 			if(time73 >= 8) {
-				TimeSpan ts = new TimeSpan(0, 12, 0);
+				TimeSpan ts = new TimeSpan(12, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 				LocalNotification.SendNotification (2, ts,
 					"メダロイド〜大乱戦！おはじきロワイヤル〜", "メダロイドはいいねぇ。リリンが生み出した文化の極みだよ");
 			}
 			int time81 = Utils.GetNextHours(24, currentTime);
 			if(time81 >= 8) {
-				TimeSpan ts = new TimeSpan(0, 24, 0);
+				TimeSpan ts = new TimeSpan(24, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 				LocalNotification.SendNotification (3, ts,
 					"メダロイド〜大乱戦！おはじきロワイヤル〜", "ごめんなさい。こういうときどんな顔をすればいいかわからないの。");

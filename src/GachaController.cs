@@ -79,10 +79,9 @@ public class GachaController : MonoBehaviour {
 		// The upper bound is exclusive, so random is in 0 to S-1.
 		random = Random.Range (0, S);
 		for (int i = arrayPercent.Length - 1; i >= 0; i--) {
-			// Picks i when random falls in (sum of weights before i, sum through i]. With weights
-			// 1, 2, 3: random 1 picks index 1, and 2 also picks index 1. When nothing matches,
-			// index keeps its earlier value.
-			if (random > SumPercent (i) && random <= SumPercent(i+1)) {
+			// Picks i when random falls in [sum of weights before i, sum through i). With weights
+			// 1, 2, 3: random 0 picks index 0, and 1 and 2 pick index 1.
+			if (random >= SumPercent (i) && random < SumPercent(i+1)) {
 				index = i;
 				Debug.Log ("Random:" + random);
 				Debug.Log ("Index:" + index);

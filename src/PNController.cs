@@ -38,9 +38,9 @@ public class PNController : MonoBehaviour {
 	{
 		if(Attributes.Notification==1)
 		{
-			// 172800 s = 48 h and 345600 s = 96 h, although the second text key is labelled 72H.
+			// 172800 s = 48 h and 259200 s = 72 h.
 			LocalNotification.SendNotification(4, 172800, Strings.APP_NAME, Strings.PN_END_48H);
-			LocalNotification.SendNotification(5, 345600, Strings.APP_NAME, Strings.PN_END_72H);
+			LocalNotification.SendNotification(5, 259200, Strings.APP_NAME, Strings.PN_END_72H);
 		}
 		else
 			LocalNotification.CancelAllNotification ();

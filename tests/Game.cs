@@ -60,6 +60,12 @@ sealed class Game
 			.Invoke(null, args);
 	}
 
+	/// <summary>The live component of that class, as FindObjectOfType finds it.</summary>
+	public object Find(string type)
+	{
+		return Type("UnityEngine.Object").GetMethod("FindObjectOfType").MakeGenericMethod(Type(type)).Invoke(null, null);
+	}
+
 	public static object Field(object target, string name)
 	{
 		return target.GetType().GetField(name).GetValue(target);

@@ -344,6 +344,8 @@ namespace UnityEngine
 			var obj = value as Object;
 			Object mapped;
 			if (!ReferenceEquals(obj, null)) return map.TryGetValue(obj, out mapped) ? mapped : obj;
+			var unityEvent = value as Events.UnityEvent;
+			if (unityEvent != null) return unityEvent.Copy(o => o is Object u && map.TryGetValue(u, out mapped) ? mapped : o);
 			var array = value as Array;
 			if (array == null || !typeof(Object).IsAssignableFrom(array.GetType().GetElementType())) return value;
 			var copy = (Array)array.Clone();

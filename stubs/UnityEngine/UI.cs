@@ -12,6 +12,16 @@ namespace UnityEngine.Events
 		private UnityAction calls;
 		public void AddListener(UnityAction call) { calls += call; }
 		public void Invoke() { if (calls != null) calls(); }
+
+		/// <summary>A copy whose calls go to the remapped targets, as Instantiate wires a clone.</summary>
+		internal UnityEvent Copy(System.Func<object, object> remap)
+		{
+			var copy = new UnityEvent();
+			if (calls != null)
+				foreach (UnityAction call in calls.GetInvocationList())
+					copy.calls += call.Target == null ? call : (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), remap(call.Target), call.Method);
+			return copy;
+		}
 	}
 
 	public class UnityEvent<T0>
