@@ -7,9 +7,7 @@ public class CollectionTests
 {
 	static Game SignedIn(int money)
 	{
-		var game = new Game();
-		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
-		game.Call("UnityEngine.Random", "InitState", 5);
+		Game game = Play.SignedIn();
 		if (money > 0) game.Call("Attributes", "AddMoney", money);
 		return game;
 	}
@@ -80,5 +78,64 @@ public class CollectionTests
 			double expected = draws * weights[i] / total;
 			Assert.True(Math.Abs(counts[i] - expected) < 5 * Math.Sqrt(expected), $"character {i + 1}: {counts[i]} draws, {expected:F0} expected");
 		}
+	}
+
+	[Fact]
+	public void OfferWallCoinsArePaidThroughThePopupOnTheMenuAndTheGachaMenu()
+	{
+		Game game = SignedIn(0);
+		Assert.DoesNotContain("PurplePopup", game.Run("tap Shop", "wait 0.2", "show"));
+		game.Call("TapjoyUnity.Tapjoy", "AwardCurrency", 5000);
+		Assert.Equal("5,000", Play.Text(game.Run("tap Shop", "wait 0.2", "show"), "PurplePopupText"));
+		Assert.Contains("text Money: 5,000", game.Run("tap PurplePopupOK", "show"));
+
+		game.Call("TapjoyUnity.Tapjoy", "AwardCurrency", 700);
+		Assert.Equal("700", Play.Text(game.Run("tap Gacha", "wait 0.1", "tap Draw", "tap ShopPopupYes", "wait 0.2", "show"), "PinkPopupText"));
+		Assert.Contains("text GachaMoney: 5,700", game.Run("tap PinkPopupOK", "show"));
+	}
+}
+
+public class SettingTests
+{
+	[Fact]
+	public void SettingsApplyAtOnceAndAreKeptAfterARestart()
+	{
+		Game game = Play.SignedIn();
+		string before = game.Run("tap Settings", "wait 0.1", "show");
+		foreach (string toggle in new[] { "Notification", "VideoRecorder", "BGM", "SE" }) Assert.Contains("toggle " + toggle + ": on", before);
+		string after = game.Run("toggle BGM", "toggle SE", "toggle VideoRecorder", "show");
+		Assert.Contains("audio Music: BGM_MENU playing muted", after);
+		Assert.Matches("audio SE: .* muted", after);
+		Assert.Equal(0, game.Get("Attributes", "videoRecord"));
+
+		var again = new Game(game.Data);
+		string kept = again.Launch("wait 3", "tap Settings", "wait 0.1", "show");
+		Assert.Contains("toggle BGM: off", kept);
+		Assert.Contains("toggle SE: off", kept);
+		Assert.Contains("toggle VideoRecorder: off", kept);
+		Assert.Contains("toggle Notification: on", kept);
+		Assert.DoesNotContain("audio Music: BGM_MENU playing", kept);
+		Assert.Contains("audio Music: BGM_MENU playing", again.Run("toggle BGM", "show"));
+	}
+
+	[Fact]
+	public void RemindersComeSixTwelveAndTwentyFourHoursAfterStartAndFortyEightAndSeventyTwoAfterQuit()
+	{
+		Game game = Play.SignedIn();
+		game.Run("tap Settings", "wait 0.1");
+		Assert.Contains(".cancelNotification(5)", game.Run("toggle Notification"));
+		string on = game.Run("toggle Notification");
+		int start = (int)(float)game.Call("UnityEngine.Time", "get_realtimeSinceStartup");
+		foreach (int hours in new[] { 6, 12, 24 })
+		{
+			int id = hours == 6 ? 1 : hours == 12 ? 2 : 3;
+			if (DateTime.Now.AddSeconds(-start).AddHours(hours).Hour >= 8)
+				Assert.Contains($".setNotification({id}, {hours * 3600 - start}, ", on);
+			else
+				Assert.DoesNotContain($".setNotification({id}, ", on);
+		}
+		string quit = game.Run("quit");
+		Assert.Contains(".setNotification(4, 172800, ", quit);
+		Assert.Contains(".setNotification(5, 259200, ", quit);
 	}
 }

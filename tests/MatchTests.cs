@@ -2,18 +2,10 @@ using Xunit;
 
 public class MatchTests
 {
-	static Game SignedIn()
-	{
-		var game = new Game();
-		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
-		game.Call("UnityEngine.Random", "InitState", 3);
-		return game;
-	}
-
 	[Fact]
 	public void AMatchCountsKnockOutsEndsInTheResultAndKeepsTheBestScore()
 	{
-		Game game = SignedIn();
+		Game game = Play.SignedIn();
 		string result = Play.Match(game, kill: true);
 		Assert.Contains("Show Tutorial", game.Output);
 		Assert.Contains("scene: GamePlay", result);
@@ -40,9 +32,7 @@ public class RewardTests
 	/// <summary>A launch's first result offers nothing; its second, with money earned, offers the video.</summary>
 	static (Game game, int before, int money, string offer) SecondResult()
 	{
-		var game = new Game();
-		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
-		game.Call("UnityEngine.Random", "InitState", 3);
+		Game game = Play.SignedIn();
 		Play.Match(game, kill: false);
 		Assert.Contains("scene: Menu", game.Run("tap Back", "wait 1", "show"));
 		int before = (int)game.Call("Attributes", "GetMoney");
@@ -76,8 +66,7 @@ public class RewardTests
 	[Fact]
 	public void SharingThePlayVideoPaysTenThousandOnceADayAndNeedsRecording()
 	{
-		var game = new Game();
-		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
+		Game game = Play.SignedIn();
 		Play.Match(game, kill: false);
 		string first = game.Run("tap Share", "wait 0.1", "show");
 		Assert.Contains("10,000", Play.Text(first, "PinkPopupText"));

@@ -4,6 +4,15 @@ using System.Text.RegularExpressions;
 /// <summary>Plays matches as a player would: reads the pieces off the screen and flicks.</summary>
 static class Play
 {
+	/// <summary>A first launch that signs up, with the stand-in's Random seeded.</summary>
+	public static Game SignedIn()
+	{
+		var game = new Game();
+		game.Launch("wait 3", "type NameInput Alice", "tap Login", "wait 2");
+		game.Call("UnityEngine.Random", "InitState", 3);
+		return game;
+	}
+
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 	public static List<(float x, float y)> Pieces(string screen, string name)
