@@ -24,11 +24,18 @@ public static class BalanceServer
 			while (true)
 			{
 				using TcpClient client = listener.AcceptTcpClient();
-				using NetworkStream stream = client.GetStream();
-				var reader = new StreamReader(stream);
-				while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-				stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
-				stream.Write(body);
+				try
+				{
+					using NetworkStream stream = client.GetStream();
+					var reader = new StreamReader(stream);
+					while (!string.IsNullOrEmpty(reader.ReadLine())) { }
+					stream.Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n"));
+					stream.Write(body);
+				}
+				catch (IOException)
+				{
+					// The client went away before the answer: serve the next one.
+				}
 			}
 		}) { IsBackground = true }.Start();
 		return ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -62,7 +62,7 @@ namespace Kayac.Lobi.SDK
 
 	public static class LobiCoreBridge
 	{
-		public enum PopOverArrowDirection { Up, Down, Left, Right }
+		public enum PopOverArrowDirection { Left }
 
 		public static void SetAccountBaseName(string baseName) { LobiServer.State.baseName = baseName; }
 
@@ -88,7 +88,7 @@ namespace Kayac.Lobi.SDK
 
 	public static class LobiRankingAPIBridge
 	{
-		public enum RankingRange { Today, Week, All }
+		public enum RankingRange { Today, All }
 		public enum RankingCursorOrigin { Top, Self }
 
 		/// <summary>Keeps the signed-in account's best score on the ranking.</summary>

@@ -52,8 +52,7 @@ namespace UnityEngine
 				Runtime.Attach(this, (Component)Activator.CreateInstance(type));
 		}
 
-		public bool activeSelf { get { return activeFlag; } }
-		public bool activeInHierarchy { get { return activeFlag && !destroyed && (transform == null || transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeFlag && !destroyed && (transform == null || transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value) { Runtime.Change(this, () => activeFlag = value); }
 

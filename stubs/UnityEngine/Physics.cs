@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Impulse }
 
 	public class Rigidbody2D : Component
 	{
@@ -16,7 +16,7 @@ namespace UnityEngine
 
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.deltaTime;
+			velocity += force / mass;
 		}
 
 		/// <summary>A body at rest sleeps.</summary>

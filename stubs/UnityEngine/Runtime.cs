@@ -50,7 +50,7 @@ namespace UnityEngine
 			finally { building--; }
 		}
 
-		public static void LoadLevel(string name) { nextScene = name; }
+		internal static void LoadLevel(string name) { nextScene = name; }
 
 		/// <summary>Runs a job on the next frame, as an SDK answers a call.</summary>
 		public static void Later(Action action) { later.Add(action); }
@@ -80,7 +80,7 @@ namespace UnityEngine
 			if (nextScene != null) Load(nextScene);
 		}
 
-		public static void Guard(Action action)
+		private static void Guard(Action action)
 		{
 			try { action(); }
 			catch (Exception e)
@@ -282,7 +282,7 @@ namespace UnityEngine
 			go.kept = true;
 		}
 
-		public static void Quit()
+		internal static void Quit()
 		{
 			foreach (Component c in objects.SelectMany(o => o.components).ToList()) Call(c, "OnApplicationQuit");
 			quit = true;
