@@ -1,5 +1,5 @@
 /// <summary>
-/// The match's states, in the order GameManager moves through them.
+/// The states of a match, which GameManager and the UI move it through.
 /// </summary>
 public enum GameState
 {

@@ -43,7 +43,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void MenuPaysARewardLeftByTheLastMatchOnce()
+	public void MenuPaysARewardLeftByTheLastMatchOnceAndOpensTheCommunity()
 	{
 		var game = new Game();
 		game.Launch("wait 3", "scene Menu", "wait 0.1");
@@ -55,5 +55,6 @@ public class StartTests
 		string again = game.Run("scene Menu", "wait 0.1", "show");
 		Assert.DoesNotContain("PurplePopup", again);
 		Assert.Contains("text Money: 600", again);
+		Assert.Contains("startActivity", game.Run("tap Community"));
 	}
 }
