@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using Assets;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,13 +9,20 @@ using UnityEngine.UI;
 /// line (wait SECONDS, tap BUTTON, type INPUT TEXT, toggle TOGGLE, flick X1 Y1 X2 Y2, scene NAME,
 /// show, quit) and runs the frames.
 /// </summary>
-public static partial class Host
+public static class Host
 {
 	public static void Main()
 	{
 		Start();
 		string line;
-		while (!Runtime.quit && (line = Console.ReadLine()) != null) Command(line);
+		while (!Runtime.quit && (line = Console.ReadLine()) != null)
+		{
+			try { Command(line); }
+			catch (Exception e) when (e is NullReferenceException || e is IndexOutOfRangeException || e is FormatException)
+			{
+				Console.WriteLine("cannot do: " + line);
+			}
+		}
 		if (!Runtime.quit) Application.Quit();
 	}
 
