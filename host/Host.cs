@@ -15,14 +15,7 @@ public static class Host
 	{
 		Start();
 		string line;
-		while (!Runtime.quit && (line = Console.ReadLine()) != null)
-		{
-			try { Command(line); }
-			catch (Exception e) when (e is NullReferenceException || e is IndexOutOfRangeException || e is FormatException)
-			{
-				Console.WriteLine("cannot do: " + line);
-			}
-		}
+		while (!Runtime.quit && (line = Console.ReadLine()) != null) Command(line);
 		if (!Runtime.quit) Application.Quit();
 	}
 

@@ -39,9 +39,8 @@ namespace UnityEngine
 	{
 		public float length = 0.5f;
 		public string endEvent = "OnAnimationEnd";
-		private readonly System.Collections.Generic.Dictionary<string, bool> bools = new System.Collections.Generic.Dictionary<string, bool>();
-
-		public void SetBool(string name, bool value) { bools[name] = value; }
+		/// <summary>The clip is the same whatever its parameters say: nothing is drawn here.</summary>
+		public void SetBool(string name, bool value) { }
 
 		private void OnEnable() { Runtime.StartCoroutine(this, Play()); }
 

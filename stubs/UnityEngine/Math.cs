@@ -64,11 +64,10 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 	}
 
+	/// <summary>Only passed to Debug.DrawRay, which draws nothing here.</summary>
 	public struct Color
 	{
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color red { get { return new Color(1, 0, 0, 1); } }
+		public static Color red { get { return new Color(); } }
 	}
 
 	public struct Ray2D

@@ -155,11 +155,9 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Rect rect;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
 		{
-			return new Sprite { rect = rect, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 

@@ -44,10 +44,8 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 		public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
-		public void SetNativeSize()
-		{
-			if (sprite != null) rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
-		}
+		/// <summary>Sizes the picture for the renderer, which is not here.</summary>
+		public void SetNativeSize() { }
 	}
 
 	public class Selectable : Behaviour
