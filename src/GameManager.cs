@@ -219,7 +219,9 @@ public class GameManager : MonoBehaviour
 
         Debug.Log("GM: enemies " + enemies.Count);
 
-        state = GameState.WAITING;
+        // Once the player is dead, the game-over path owns the state.
+        if (!player.isDead)
+            state = GameState.WAITING;
         isEnemyTurn = false;
         StartPlayerTurn();
     }

@@ -4,7 +4,7 @@ using System;
 
 /// <summary>
 /// Generic popup with an optional title. The close action is kept after Hide, so it runs again on
-/// the next Hide unless it is replaced.
+/// the next Hide unless it is replaced or the popup is shown with a title and content.
 /// </summary>
 public class Popup : MonoBehaviour
 {
@@ -22,6 +22,7 @@ public class Popup : MonoBehaviour
     /// </summary>
     public void Show(string title, string content)
     {
+        this.evtOnClose = null;
         if (textContent != null)
         {
             textContent.text = content;

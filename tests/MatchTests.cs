@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class MatchTests
@@ -19,11 +20,42 @@ public class MatchTests
 
 		game.Run("tap Back", "wait 1");
 		string lower = Play.Match(game, kill: false);
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(game.Output, "Show Tutorial"));
+		Assert.Single(Regex.Matches(game.Output, "Show Tutorial"));
 		Assert.Equal("0", Play.Text(lower, "ResultScore"));
 		Assert.Equal(score, Play.Amount(lower, "ResultHighScore"));
 		Assert.Contains("text Money: " + money.ToString("n0"), new Game(game.Data).Launch("wait 3", "show"));
 		Assert.DoesNotContain("Exception", game.Output);
+	}
+
+	/// <summary>
+	/// Seeded so that the player's piece lasts until four enemies are on the board. The first of them
+	/// then knocks it off the bottom edge, so the result comes up while the other three still take
+	/// their turns.
+	/// </summary>
+	[Fact]
+	public void BackLeavesTheResultWhenThePlayerIsKnockedOutWithEnemiesStillToMove()
+	{
+		Game game = Play.SignedIn();
+		game.Call("UnityEngine.Random", "InitState", 37);
+		game.Run("tap Game", "wait 0.1");
+		object manager = game.Get("GameManager", "instance");
+		var enemies = (System.Collections.IEnumerable)Game.Field(manager, "enemies");
+		do
+		{
+			Assert.True(Play.Turn(game));
+			Play.Flick(game, 0, 0);
+			while (Game.Field(manager, "state").ToString() != "ENEMY_TURN") game.Run("wait 0.1");
+		}
+		while (enemies.Cast<object>().Count() < 4);
+		var order = enemies.Cast<object>().ToList();
+		game.Run("wait 0.1");
+		Play.Place(Game.Field(manager, "player"), 0, -5.1f);
+		Play.Place(order[0], 0, -3.8f);
+		for (int i = 1; i < 4; i++) Play.Place(order[i], 2 * i - 4, 4.5f);
+		string turn = game.Run("wait 6");
+		Assert.Equal(2, Regex.Matches(turn.Substring(0, turn.IndexOf("LobiRec: stopped")), "enemy speed").Count);
+		Assert.Contains("GM: enemies 4", turn);
+		Assert.Contains("scene: Menu", game.Run("tap Back", "wait 1", "show"));
 	}
 }
 
@@ -70,11 +102,9 @@ public class RewardTests
 		Play.Match(game, kill: false);
 		string first = game.Run("tap Share", "wait 0.1", "show");
 		Assert.Contains("10,000", Play.Text(first, "PinkPopupText"));
+		string again = game.Run("tap PinkPopupOK", "tap Share", "wait 0.1", "show");
+		Assert.Equal("シェアに成功しました", Play.Text(again, "PinkPopupText"));
 		Assert.Contains("text Money: 10,000", game.Run("tap PinkPopupOK", "tap Back", "wait 1", "show"));
-		Play.Match(game, kill: false);
-		Assert.Equal("シェアに成功しました", Play.Text(game.Run("tap Share", "wait 0.1", "show"), "PinkPopupText"));
-		Assert.Equal(10000, game.Call("Attributes", "GetMoney"));
-		game.Run("tap PinkPopupOK", "tap Back", "wait 1");
 
 		game.Call("Attributes", "SetVideoRecorder", 0);
 		Play.Match(game, kill: false);

@@ -31,6 +31,15 @@ static class Play
 		return int.Parse(Text(screen, name), NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
 	}
 
+	/// <summary>Sets a piece down at rest, as a board is laid out before a turn.</summary>
+	public static void Place(object piece, float x, float y)
+	{
+		object transform = piece.GetType().GetProperty("transform").GetValue(piece), body = Game.Field(piece, "controller");
+		var position = transform.GetType().GetProperty("position");
+		position.SetValue(transform, Activator.CreateInstance(position.PropertyType, x, y, 0f));
+		body.GetType().GetField("velocity").SetValue(body, Activator.CreateInstance(body.GetType().GetField("velocity").FieldType));
+	}
+
 	static object Manager(Game game) { return game.Get("GameManager", "instance"); }
 
 	/// <summary>Waits until the player may flick (true) or the result is up (false).</summary>
