@@ -115,8 +115,8 @@ public class Attributes
 		// With no file, a fresh SecuredData is returned and the static fields keep their current
 		// values.
 		if(File.Exists(SECURE_DATA_PATH)) {
-			var fileStream = new FileStream(SECURE_DATA_PATH, FileMode.Open);
-			var streamReader = new StreamReader(fileStream);
+			using var fileStream = new FileStream(SECURE_DATA_PATH, FileMode.Open);
+			using var streamReader = new StreamReader(fileStream);
 			var encoded = Descript(streamReader.ReadToEnd());
 			var stringReader = new StringReader(encoded);
 			var serializer = new XmlSerializer(typeof(SecuredData));
@@ -362,6 +362,7 @@ public class Attributes
 	}
 
 	public static List<Medaroid> GetPurchasedMedaroids() {
+		purchasedMedaroids = MedaroidLoader.LoadAll().FindAll(med => med.isPurchased);
 		return purchasedMedaroids;
 	}
 

@@ -20,14 +20,13 @@ public class ErrorPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// The callback is stored only when an open action is already set, and it replaces that action.
-    /// Show itself never runs it.
+    /// A given callback becomes the close action. Show itself never runs it.
     /// </summary>
     public void Show(string content, Action callback)
     {
         this.Show(content);
-        if (evtOnOpen != null)
-            evtOnOpen = callback;
+        if (callback != null)
+            evtOnClose = callback;
     }
 
     /// <summary>

@@ -51,11 +51,13 @@ public class MedaroidButton: MonoBehaviour {
 		SoundManager.instance.PlaySFX (SFX.TAP);
 		isMoveRight = true;
 		isMoveLeft = false;
+		timeCounter = 0;
 	}
 	public void LeftMedaroid(){
 		SoundManager.instance.PlaySFX (SFX.TAP);
 		isMoveLeft = true;
 		isMoveRight = false;
+		timeCounter = 0;
 	}
 	public void SetMedaroid(){
 		SoundManager.instance.PlaySFX (SFX.TAP);

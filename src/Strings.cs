@@ -226,5 +226,5 @@ public class Strings
 	public const string WV_ANDROIDURL ="http://app.games.example/other2.html";
 
 	public const string REVIEW_SUCCESS_CONTENT = "レビュー成功";
-	public const string REVIEW_SUCCESS_TITLE = "失敗";
+	public const string REVIEW_SUCCESS_TITLE = "成功";
 }

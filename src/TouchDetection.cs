@@ -50,6 +50,7 @@ public class TouchDetection : MonoBehaviour
 			this.startPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			this.startTime = Time.time;
 			this.isTouch = true;
+			this.currentPosition = this.startPosition;
 		}
 		if (touch.phase == TouchPhase.Moved)
 		{

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -56,6 +57,21 @@ public class MatchTests
 		Assert.Equal(2, Regex.Matches(turn.Substring(0, turn.IndexOf("LobiRec: stopped")), "enemy speed").Count);
 		Assert.Contains("GM: enemies 4", turn);
 		Assert.Contains("scene: Menu", game.Run("tap Back", "wait 1", "show"));
+	}
+
+	/// <summary>
+	/// After a touch that ended away from the piece, a slow swipe (0.2 a frame) that reaches the piece
+	/// on its first move flicks it at the swipe's own speed.
+	/// </summary>
+	[Fact]
+	public void ASwipeFlicksThePieceAtItsOwnSpeed()
+	{
+		Game game = Play.SignedIn();
+		game.Run("tap Game", "wait 0.1");
+		Assert.True(Play.Turn(game));
+		var p = Play.Pieces(game.Run("flick 2 4 2.5 4", "show"), "Player")[0];
+		string flick = game.Run(string.Format(CultureInfo.InvariantCulture, "flick {0} {1} {0} {2}", p.x, p.y - 0.6f, p.y + 0.4f));
+		Assert.InRange(float.Parse(Regex.Match(flick, @"player speed (\S+)").Groups[1].Value, CultureInfo.InvariantCulture), 9f, 11f);
 	}
 }
 

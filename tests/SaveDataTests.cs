@@ -19,6 +19,7 @@ public class SaveDataTests
 		Assert.Equal(new[] { 6 }, (IEnumerable<int>)again.Call("Attributes", "GetPurchaseMedaroidsId"));
 		var reloaded = (IList)again.Call("MedaroidLoader", "LoadAll");
 		Assert.True((bool)Game.Field(reloaded[5], "isPurchased"));
+		Assert.Equal(new[] { 1, 6 }, ((IList)again.Call("Attributes", "GetPurchasedMedaroids")).Cast<object>().Select(m => (int)Game.Field(m, "id")));
 
 		string file = File.ReadAllText(Path.Combine(first.Data, "data.xml"));
 		Assert.DoesNotContain("<", file);
