@@ -71,8 +71,7 @@ public class LobiSignup : MonoBehaviour
 		// Checks only for an empty string; a name made of spaces passes.
 		if (this.username.text != string.Empty)
 		{
-			int num = this.username.text.IndexOfAny(LobiSignup.SpecialChars);
-			if (num == -1)
+			if (this.username.text.IndexOfAny(LobiSignup.SpecialChars) == -1)
 			{
 				Attributes.SetUserName(this.username.text);
 				this.loading.SetActive(true);
@@ -152,26 +151,25 @@ public class LobiSignup : MonoBehaviour
 	{
 		Debug.Log("LOBI RANKING LIST: " + message);
 		Debug.Log(message);
-		Dictionary<string, object> dictionary = LobiMiniJSON.Json.Deserialize(message) as Dictionary<string, object>;
+		Dictionary<string, object> response = LobiMiniJSON.Json.Deserialize(message) as Dictionary<string, object>;
 		// status_code arrives as a string; a missing key or a value that is not a number throws,
 		// and the spinner stays on.
-		int num = int.Parse((string)dictionary["status_code"]);
-		Debug.Log("GET RANKING CALLBACK " + num);
-		if (num == 0)
+		int statusCode = int.Parse((string)response["status_code"]);
+		Debug.Log("GET RANKING CALLBACK " + statusCode);
+		if (statusCode == 0)
 		{
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary["result"];
-			List<object> list = (List<object>)dictionary2["orders"];
-			List<string> list2 = new List<string>();
+			Dictionary<string, object> result = (Dictionary<string, object>)response["result"];
+			List<object> orders = (List<object>)result["orders"];
+			List<string> names = new List<string>();
 			Debug.Log("LOBI: Get Name list!!!!!!!!!!!");
-			for (int i = 0; i < list.Count; i++)
+			for (int i = 0; i < orders.Count; i++)
 			{
-				Dictionary<string, object> dictionary3 = (Dictionary<string, object>)list[i];
-				list2.Add(dictionary3["name"].ToString());
-				Debug.Log(dictionary3["name"]);
+				Dictionary<string, object> order = (Dictionary<string, object>)orders[i];
+				names.Add(order["name"].ToString());
+				Debug.Log(order["name"]);
 			}
-			Debug.Log("Check name existed: " + Attributes.userName + ":_:" + list2.Count);
-			bool flag = this.CheckNameExisted(Attributes.userName, list2);
-			if (flag)
+			Debug.Log("Check name existed: " + Attributes.userName + ":_:" + names.Count);
+			if (this.CheckNameExisted(Attributes.userName, names))
 			{
 				Debug.Log("LOBI: Name is existed ! Show popup !!!!!!!!!!!");
 				Attributes.SetUserName(string.Empty);
@@ -199,15 +197,14 @@ public class LobiSignup : MonoBehaviour
 
 	private void GetSelfRankingCallback(string message)
 	{
-		Dictionary<string, object> dictionary = LobiMiniJSON.Json.Deserialize(message) as Dictionary<string, object>;
-		int num = int.Parse((string)dictionary["status_code"]);
+		Dictionary<string, object> response = LobiMiniJSON.Json.Deserialize(message) as Dictionary<string, object>;
+		int statusCode = int.Parse((string)response["status_code"]);
 		Debug.Log("GET RANKING CALLBACK " + message);
-		if (num == 0)
+		if (statusCode == 0)
 		{
-			Dictionary<string, object> dictionary2 = (Dictionary<string, object>)dictionary["result"];
-			Dictionary<string, object> dictionary3 = (Dictionary<string, object>)dictionary2["self_order"];
-			string id = (string)dictionary3["uid"];
-			Attributes.SetUserID(id);
+			Dictionary<string, object> result = (Dictionary<string, object>)response["result"];
+			Dictionary<string, object> selfOrder = (Dictionary<string, object>)result["self_order"];
+			Attributes.SetUserID((string)selfOrder["uid"]);
 		}
 		// The scene exits even if fetching the uid failed, in which case the user ID is left
 		// unset.
