@@ -42,13 +42,8 @@ public class MedaroidGameObject : MonoBehaviour
 		}
 		if (value < 6f)
 		{
-			Debug.Log(string.Concat(new object[]
-			{
-				value,
-				"__",
-				Singleton<GameBalancerController>.Instance.starsValue[(int)value - 1]
-			}));
-			return Singleton<GameBalancerController>.Instance.starsValue[(int)value - 1];
+			Debug.Log(value + "__" + GameBalancerController.Instance.starsValue[(int)value - 1]);
+			return GameBalancerController.Instance.starsValue[(int)value - 1];
 		}
 		return value;
 	}
@@ -68,10 +63,10 @@ public class MedaroidGameObject : MonoBehaviour
 		this.score = medaroid.score;
 		this.normalize();
 		// Radius grows with size: size 5 gives 0.35 + 0.25 = 0.6.
-		base.GetComponent<CircleCollider2D>().radius = 0.35f + (float)this.size * 0.05f;
+		base.GetComponent<CircleCollider2D>().radius = 0.35f + this.size * 0.05f;
 		base.GetComponent<SpriteRenderer>().sprite = MedaroidLoader.GetSprite(medaroid.name);
-		base.GetComponent<Rigidbody2D>().mass = this.weight * Singleton<GameBalancerController>.Instance.playerWeightRate;
-		base.GetComponent<Rigidbody2D>().drag = Singleton<GameBalancerController>.Instance.playerLinearDrag;
+		base.GetComponent<Rigidbody2D>().mass = this.weight * GameBalancerController.Instance.playerWeightRate;
+		base.GetComponent<Rigidbody2D>().drag = GameBalancerController.Instance.playerLinearDrag;
 	}
 
 	public void SetMedaroid(Medaroid medaroid)
@@ -82,10 +77,10 @@ public class MedaroidGameObject : MonoBehaviour
 		this.money = medaroid.money;
 		this.score = medaroid.score;
 		this.normalize();
-		base.GetComponent<CircleCollider2D>().radius = 0.35f + (float)this.size * 0.05f;
+		base.GetComponent<CircleCollider2D>().radius = 0.35f + this.size * 0.05f;
 		base.GetComponent<SpriteRenderer>().sprite = MedaroidLoader.GetSprite(medaroid.name);
-		base.GetComponent<Rigidbody2D>().mass = this.weight * Singleton<GameBalancerController>.Instance.enemyWeightRate;
-		base.GetComponent<Rigidbody2D>().drag = Singleton<GameBalancerController>.Instance.enemyLinearDrag;
+		base.GetComponent<Rigidbody2D>().mass = this.weight * GameBalancerController.Instance.enemyWeightRate;
+		base.GetComponent<Rigidbody2D>().drag = GameBalancerController.Instance.enemyLinearDrag;
 	}
 
 	public void MoveTo(Vector2 target, float moveSpeed)
@@ -98,40 +93,40 @@ public class MedaroidGameObject : MonoBehaviour
 		Debug.Log("enemy speed " + mspeed);
 		// If the target is at the object's own position, the magnitude is zero and the direction
 		// becomes NaN.
-		Vector2 a = target - (Vector2)base.transform.position;
-		Vector2 d = a / a.magnitude;
-		Vector2 direction = this.rotate(d, angle);
-		if (mspeed < Singleton<GameBalancerController>.Instance.enemyMinSpeed)
+		Vector2 relative = target - (Vector2)base.transform.position;
+		Vector2 normal = relative / relative.magnitude;
+		Vector2 direction = this.rotate(normal, angle);
+		if (mspeed < GameBalancerController.Instance.enemyMinSpeed)
 		{
-			mspeed = Singleton<GameBalancerController>.Instance.enemyMinSpeed;
+			mspeed = GameBalancerController.Instance.enemyMinSpeed;
 		}
-		if (mspeed > Singleton<GameBalancerController>.Instance.enemyMaxSpeed)
+		if (mspeed > GameBalancerController.Instance.enemyMaxSpeed)
 		{
-			mspeed = Singleton<GameBalancerController>.Instance.enemyMaxSpeed;
+			mspeed = GameBalancerController.Instance.enemyMaxSpeed;
 		}
 		Debug.Log("enemy speed " + mspeed);
 		// The requested speed is clamped first, then scaled by this piece's speed stat and the
 		// balancer rate.
-		float d2 = mspeed * this.speed * Singleton<GameBalancerController>.Instance.enemySpeedRate;
-		this.controller.AddForce(direction * d2, ForceMode2D.Impulse);
+		float impulse = mspeed * this.speed * GameBalancerController.Instance.enemySpeedRate;
+		this.controller.AddForce(direction * impulse, ForceMode2D.Impulse);
 	}
 
 	public void MoveDirection(Vector2 direction, float mspeed)
 	{
 		Debug.Log("player speed " + mspeed);
-		if (mspeed < Singleton<GameBalancerController>.Instance.playerMinSpeed)
+		if (mspeed < GameBalancerController.Instance.playerMinSpeed)
 		{
-			mspeed = Singleton<GameBalancerController>.Instance.playerMinSpeed;
+			mspeed = GameBalancerController.Instance.playerMinSpeed;
 		}
-		if (mspeed > Singleton<GameBalancerController>.Instance.playerMaxSpeed)
+		if (mspeed > GameBalancerController.Instance.playerMaxSpeed)
 		{
-			mspeed = Singleton<GameBalancerController>.Instance.playerMaxSpeed;
+			mspeed = GameBalancerController.Instance.playerMaxSpeed;
 		}
 		Debug.Log("player speed " + mspeed);
-		float d = mspeed * this.speed * Singleton<GameBalancerController>.Instance.playerSpeedRate;
+		float impulse = mspeed * this.speed * GameBalancerController.Instance.playerSpeedRate;
 		// Only the direction is kept; its length does not affect the impulse, but a zero vector
 		// gives NaN.
-		this.controller.AddForce(direction / direction.magnitude * d, ForceMode2D.Impulse);
+		this.controller.AddForce(direction / direction.magnitude * impulse, ForceMode2D.Impulse);
 	}
 
 	public void ShowDeathEffect(FXType type)
@@ -157,17 +152,16 @@ public class MedaroidGameObject : MonoBehaviour
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		yield break;
 	}
 
 	public Vector2 rotate(Vector2 direction, float angle)
 	{
 		// Degrees to radians; this is a counter-clockwise rotation.
-		angle *= 0.017453292f;
+		angle *= Mathf.Deg2Rad;
 		return new Vector2
 		{
 			x = Mathf.Cos(angle) * direction.x - Mathf.Sin(angle) * direction.y,
-			y = Mathf.Cos(angle) * direction.y - -Mathf.Sin(angle) * direction.x
+			y = Mathf.Cos(angle) * direction.y + Mathf.Sin(angle) * direction.x
 		};
 	}
 
@@ -175,7 +169,7 @@ public class MedaroidGameObject : MonoBehaviour
 	{
 		if (this.hightlighter == null)
 		{
-			this.hightlighter = (UnityEngine.Object.Instantiate(this.hightlighterPrefab) as GameObject);
+			this.hightlighter = UnityEngine.Object.Instantiate(this.hightlighterPrefab);
 			this.hightlighter.transform.SetParent(base.transform);
 			// This sets the world position to the origin; MedaroidHightlight.Start moves it back
 			// onto the parent.

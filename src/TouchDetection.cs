@@ -90,22 +90,20 @@ public class TouchDetection : MonoBehaviour
 
 	private Vector2 GetDirection()
 	{
-		Vector2 vector = this.endPosition - this.startPosition;
-		Vector2 b = this.AssistanceVector(vector);
-		return vector + b;
+		Vector2 swipe = this.endPosition - this.startPosition;
+		return swipe + this.AssistanceVector(swipe);
 	}
 
 	private Vector2 AssistanceVector(Vector2 direction)
 	{
 		// Swipes shorter than 0.01 get no assist, which also avoids dividing by zero.
-		if ((double)direction.magnitude < 0.01)
+		if (direction.magnitude < 0.01)
 		{
 			return Vector2.zero;
 		}
 		// Adds a fixed length of playerAssistance along the swipe. Example: length 2, assistance
 		// 0.5 gives length 2.5.
-		float num = Singleton<GameBalancerController>.Instance.playerAssistance / direction.magnitude;
-		return num * direction;
+		return GameBalancerController.Instance.playerAssistance / direction.magnitude * direction;
 	}
 
 	private float GetTouchForce()

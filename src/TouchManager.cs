@@ -48,8 +48,8 @@ public class TouchManager : MonoBehaviour
 
 	public float GetTouchForce()
 	{
-		float num = Time.time - this.startTime;
+		float elapsed = Time.time - this.startTime;
 		// Speed averaged over the whole drag; a zero elapsed time divides by zero.
-		return this.GetDirection().magnitude / num;
+		return this.GetDirection().magnitude / elapsed;
 	}
 }
