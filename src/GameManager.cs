@@ -293,8 +293,8 @@ public class GameManager : MonoBehaviour
     {
         UnityEngine.Debug.Log(message);
         var xParsedJson = Json.Deserialize(message) as Dictionary<string, object>;
-        var longResult = int.Parse((string)xParsedJson["status_code"]);
-        UnityEngine.Debug.Log("GET RANKING CALLBACK " + longResult);
+        var result = int.Parse((string)xParsedJson["status_code"]);
+        UnityEngine.Debug.Log("GET RANKING CALLBACK " + result);
     }
 
     void CheckInput()
@@ -411,7 +411,7 @@ public class GameManager : MonoBehaviour
             GamePlayUIController.instance.ShowPinkPopup("成功",
                             "<color=#ff00ffff><size=50>10,000</size></color>\n" + "マニーＧＥTしました", () =>
                             {
-                                Attributes.AddMoney(10000);
+                                Attributes.AddMoney(Attributes.moneyShare);
                                 Attributes.SetDateShare();
                             });
         }

@@ -36,7 +36,7 @@ public class LobiRecordController : MonoBehaviour {
 
 	public void StartRecord () {
         // Capture settings are reapplied before every capture starts.
-        if (Attributes.videoRecord == 1) {
+        if (Attributes.videoRecord == Attributes.ON) {
             LobiRecBridge.SetMicEnable(false);
             LobiRecBridge.SetPreventSpoiler(false);
             LobiRecBridge.SetCapturePerFrame(3);
@@ -51,7 +51,7 @@ public class LobiRecordController : MonoBehaviour {
     }
 
     public void PostVideo() {
-        if (Attributes.videoRecord == 1) {
+        if (Attributes.videoRecord == Attributes.ON) {
             LobiRecBridge.PresentLobiPost ("メダロイド〜大乱戦！おはじきロワイヤル〜",
                     "#メダロイド スコア「" + GameManager.instance.score + "」獲得で現在「 " + GameManager.instance.kill +" 」位ランクイン！ #ドヤ",
                     GameManager.instance.score,

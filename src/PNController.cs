@@ -10,7 +10,7 @@ public class PNController : MonoBehaviour {
 		// Clears earlier schedules first so reopening the app does not stack duplicate reminders.
 		LocalNotification.CancelAllNotification ();
 		#region START PN
-		if(Attributes.Notification==1)
+		if(Attributes.Notification==Attributes.ON)
 		{
 			//6h
 			if(Utils.GetNextHours(6)>=8)
@@ -36,7 +36,7 @@ public class PNController : MonoBehaviour {
 
 	void OnApplicationQuit()
 	{
-		if(Attributes.Notification==1)
+		if(Attributes.Notification==Attributes.ON)
 		{
 			// 172800 s = 48 h and 259200 s = 72 h.
 			LocalNotification.SendNotification(4, 172800, Strings.APP_NAME, Strings.PN_END_48H);

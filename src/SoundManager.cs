@@ -24,7 +24,7 @@ public class SoundManager : MonoBehaviour {
 		get{
 			if(_instance == null){
 				GameObject prefab = Resources.Load("SoundManager") as GameObject;
-				GameObject audioObject = (GameObject) Instantiate(prefab); 
+				GameObject audioObject = Instantiate(prefab); 
 				_instance= audioObject.GetComponent<SoundManager>();
 			}
 			
@@ -61,7 +61,7 @@ public class SoundManager : MonoBehaviour {
 	public void PlayMusic(BGM bgmName)
 	{
 		Debug.Log ("Play BGM");
-		if(Attributes.BGM==1)
+		if(Attributes.BGM==Attributes.ON)
 		{
 			// Unmutes first, so a prior ToggleMusic(true) is undone whenever music plays.
 			ToggleMusic(false);
@@ -72,7 +72,7 @@ public class SoundManager : MonoBehaviour {
 	
 	public void PlaySFX(SFX sfxName)
 	{
-		if(Attributes.SE==1)
+		if(Attributes.SE==Attributes.ON)
 		{
 			ToggleSFX(false);
 			GetSESource().clip = GetSFXClip(sfxName);
@@ -85,7 +85,7 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	public void PlaySFX(SFX sfxName, float time)
 	{
-		if(Attributes.SE==1)
+		if(Attributes.SE==Attributes.ON)
 		{
 			StartCoroutine(PlaySFX(sfxName, time, GetSESource()));
 		}
