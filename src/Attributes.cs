@@ -50,9 +50,9 @@ public class Attributes
 
 	private static List<Medaroid> purchasedMedaroids;
 
-	private static System.Collections.Generic.List<int> purchasedMedaroidsId = new List<int>();
+	private static List<int> purchasedMedaroidsId = new List<int>();
 
-	private static string SECURE_DATA_PATH = Path.Combine(Application.persistentDataPath, "data.xml").ToString();
+	private static string SECURE_DATA_PATH = Path.Combine(Application.persistentDataPath, "data.xml");
 
 	public static bool isClickYesGacha = false;
 
@@ -117,8 +117,8 @@ public class Attributes
 		if(File.Exists(SECURE_DATA_PATH)) {
 			using var fileStream = new FileStream(SECURE_DATA_PATH, FileMode.Open);
 			using var streamReader = new StreamReader(fileStream);
-			var encoded = Descript(streamReader.ReadToEnd());
-			var stringReader = new StringReader(encoded);
+			var decoded = Decrypt(streamReader.ReadToEnd());
+			var stringReader = new StringReader(decoded);
 			var serializer = new XmlSerializer(typeof(SecuredData));
 			var objFromXML = serializer.Deserialize(stringReader) as SecuredData;
 			streamReader.Close();
@@ -161,21 +161,19 @@ public class Attributes
 	/// 暗号化
 	/// </summary>
 	private static string Encrypt(string data) {
-		data = Utils.Encrypt(data, SECURITY_KEY);
-		return data;
+		return Utils.Encrypt(data, SECURITY_KEY);
 	}
 		
 	/// <summary>
 	/// 復号化
 	/// </summary>
-	private static string Descript(string data) {
-		data = Utils.Decrypt(data, SECURITY_KEY);
-		return data;
+	private static string Decrypt(string data) {
+		return Utils.Decrypt(data, SECURITY_KEY);
 	}
 
-	public static void SetCheckGetUserID(int name)
+	public static void SetCheckGetUserID(int check)
 	{
-		checkGetUserID = name;
+		checkGetUserID = check;
 		PlayerPrefs.SetInt ("check_get_userid",checkGetUserID);
 	}
 
@@ -256,8 +254,8 @@ public class Attributes
 			// Seconds since app start, not wall-clock time. With currentTime 100, the six-hour
 			// span below gives a delay of 21600 − 100 = 21500 seconds.
 			int currentTime = (int)Time.realtimeSinceStartup;
-			int time61 = Utils.GetNextHours(6, currentTime);
-			if(time61 >= 8) {
+			int hour6 = Utils.GetNextHours(6, currentTime);
+			if(hour6 >= 8) {
 				TimeSpan ts = new TimeSpan(6, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 
@@ -266,15 +264,15 @@ public class Attributes
 				LocalNotification.SendNotification (1, ts, 
 					"メダロイド", "メダロイドはいいねぇ。リリンが生み出した文化の極みだよ");
 			}
-			int time73 = Utils.GetNextHours(12, currentTime);
-			if(time73 >= 8) {
+			int hour12 = Utils.GetNextHours(12, currentTime);
+			if(hour12 >= 8) {
 				TimeSpan ts = new TimeSpan(12, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 				LocalNotification.SendNotification (2, ts,
 					"メダロイド〜大乱戦！おはじきロワイヤル〜", "メダロイドはいいねぇ。リリンが生み出した文化の極みだよ");
 			}
-			int time81 = Utils.GetNextHours(24, currentTime);
-			if(time81 >= 8) {
+			int hour24 = Utils.GetNextHours(24, currentTime);
+			if(hour24 >= 8) {
 				TimeSpan ts = new TimeSpan(24, 0, 0);
 				ts = ts.Subtract(new TimeSpan(0, 0, currentTime));
 				LocalNotification.SendNotification (3, ts,
@@ -292,18 +290,18 @@ public class Attributes
 	/// <summary>
 	/// Sets the BGM.
 	/// </summary>
-	/// <param name="a">A.</param>
-	public static void SetBGM(int a){
-		BGM = a;
+	/// <param name="isOn">Is on.</param>
+	public static void SetBGM(int isOn){
+		BGM = isOn;
 		PlayerPrefs.SetInt("bgm", BGM);
 	}
 
 	/// <summary>
 	/// Sets the SE.
 	/// </summary>
-	/// <param name="a">A.</param>
-	public static void SetSE(int a){
-		SE = a;
+	/// <param name="isOn">Is on.</param>
+	public static void SetSE(int isOn){
+		SE = isOn;
 		PlayerPrefs.SetInt("se", SE);
 	}
 
