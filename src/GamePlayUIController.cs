@@ -39,10 +39,10 @@ public class GamePlayUIController : MonoBehaviour
 	{
 		// Handlers are added here and never removed, so this object must live no longer than the
 		// animation controllers it subscribes to.
-		this.gameStart.evtAnimationEnd += new Action(this.StartAnimationEnd);
-		this.yourTurn.evtAnimationEnd += new Action(this.YourTurnAnimationEnd);
-		this.enemyTurn.evtAnimationEnd += new Action(this.EnemyTurnAnimationEnd);
-		this.gameOver.evtAnimationEnd += new Action(this.GameOverAnimationEnd);
+		this.gameStart.evtAnimationEnd += this.StartAnimationEnd;
+		this.yourTurn.evtAnimationEnd += this.YourTurnAnimationEnd;
+		this.enemyTurn.evtAnimationEnd += this.EnemyTurnAnimationEnd;
+		this.gameOver.evtAnimationEnd += this.GameOverAnimationEnd;
 		this.tutorial.evtAnimationEnd += delegate
 		{
 			this.HideTutorial();
@@ -177,7 +177,7 @@ public class GamePlayUIController : MonoBehaviour
 				if (Attributes.GetTrialState() != 0)
 				{
 					// Example: 1,200 money shows "1,200" against "3,600".
-					this.tapjoyPopup.Show(GameManager.instance.money.ToString("n0"), (GameManager.instance.money * 3).ToString("n0"), new Action(this.ShowVideoAds), new Action(this.SkipVideoAds));
+					this.tapjoyPopup.Show(GameManager.instance.money.ToString("n0"), (GameManager.instance.money * 3).ToString("n0"), this.ShowVideoAds, this.SkipVideoAds);
 				}
 				else
 				{

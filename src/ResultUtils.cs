@@ -9,7 +9,7 @@ public class ResultUtils
 		videoAds
 	}
 
-	private static ResultUtils.RWARIAI selected;
+	private static RWARIAI selected;
 
 	/// <summary>
 	/// Steps the choice through nothing, interAds, videoAds and back again, so each kind comes up
@@ -17,32 +17,32 @@ public class ResultUtils
 	/// </summary>
 	public static void StartCal()
 	{
-		if (ResultUtils.selected == ResultUtils.RWARIAI.nothing)
+		if (selected == RWARIAI.nothing)
 		{
-			ResultUtils.selected = ResultUtils.RWARIAI.interAds;
+			selected = RWARIAI.interAds;
 		}
-		else if (ResultUtils.selected == ResultUtils.RWARIAI.interAds)
+		else if (selected == RWARIAI.interAds)
 		{
-			ResultUtils.selected = ResultUtils.RWARIAI.videoAds;
+			selected = RWARIAI.videoAds;
 		}
-		else if (ResultUtils.selected == ResultUtils.RWARIAI.videoAds)
+		else if (selected == RWARIAI.videoAds)
 		{
-			ResultUtils.selected = ResultUtils.RWARIAI.nothing;
+			selected = RWARIAI.nothing;
 		}
 		else
 		{
-			ResultUtils.selected = ResultUtils.RWARIAI.nothing;
+			selected = RWARIAI.nothing;
 		}
 	}
 
 	public static void FinishCal()
 	{
-		ResultUtils.selected = ResultUtils.RWARIAI.nothing;
+		selected = RWARIAI.nothing;
 	}
 
-	public static ResultUtils.RWARIAI WillSelection()
+	public static RWARIAI WillSelection()
 	{
-		Debug.Log("Selected :" + ResultUtils.selected);
-		return ResultUtils.selected;
+		Debug.Log("Selected :" + selected);
+		return selected;
 	}
 }
